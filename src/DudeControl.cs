@@ -9,7 +9,7 @@ public class DudeControl : MonoBehaviour
 	public  Texture2D[]  texBody;
 	public  Texture2D[]  texFace;
 	public  AudioClip[]  cheers;
-	private  string  state = "inactive";
+	public  string  state = "inactive";
 	private  bool  inRange = false;
 	public static  GameData  gameData;
 	private  GameHUD  hud;

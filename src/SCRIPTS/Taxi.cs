@@ -584,7 +584,7 @@ public class Taxi : MonoBehaviour
 			}
 		}
 		perkActive = newPerk;
-		nitro = GameControl.perkPowers[perkActive];
+		nitro = (int)GameControl.perkPowers[perkActive];
 	}
 	
 	public void clearPerk()
