@@ -48,7 +48,7 @@ public class GameStorage : MonoBehaviour {
 			int from = 7;
 			if(url.Substring(0,5)=="https")from=8;					
 			for(int i=0; i<checkURL.length; i++)
-				if(url.Substring(from,((string)checkURL[i]).Length)==(string)checkURL[i]) return;
+				if(url.Substring(from).StartsWith((string)checkURL[i])) return;
 			Application.OpenURL(jumpURL); 
    		}
 		public void LoadUser(){
