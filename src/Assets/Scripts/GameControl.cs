@@ -317,6 +317,7 @@ public class GameControl : MonoBehaviour
 		{
 			this.round = 0;
 		}
+		this.dudesInCar = 0;
 		for (int i = 1; i < ((Array)GameControl.dudes).length; i++)
 		{
 			UnityRuntimeServices.Invoke(GameControl.dudes[i], "reset", new object[0], typeof(MonoBehaviour));
