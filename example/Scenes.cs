@@ -131,10 +131,10 @@ public static class Scenes
 
 	static void Game()
 	{
-		// the map: ground on layer Environment (8), its top at y 0, water and lava just above it
+		// the map: ground on layer Environment (8), its top at y 0, under every GameData position (Drink13 is at x -36.6), water and lava just above it
 		GameObject ground = Obj("Ground", new Vector3(1000, -5, 1000));
 		ground.layer = 8;
-		Box(ground, Vector3.zero, new Vector3(2000, 10, 2000), false);
+		Box(ground, Vector3.zero, new Vector3(2200, 10, 2200), false);
 		foreach (string name in new string[] { "SeaCol", "RiverCol", "LavaCol" })
 		{
 			float x = name == "SeaCol" ? 100 : name == "RiverCol" ? 1000 : 1900;

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public virtual string name { get; set; }
 		internal bool destroyed;
 		internal long serial = ++lastSerial;
-		static long lastSerial;
+		internal static long lastSerial;
 
 		public static implicit operator bool(Object o)
 		{
@@ -219,6 +219,7 @@ namespace UnityEngine
 			foreach (Component c in components)
 			{
 				Component cc = c.Clone();
+				cc.serial = ++lastSerial;	// a new object: trigger contacts are keyed by serial
 				cc.gameObject = copy;
 				cc.destroyed = false;
 				copy.components.Add(cc);
