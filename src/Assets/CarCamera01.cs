@@ -132,7 +132,7 @@ public class CarCamera01 : MonoBehaviour {
 				camera.fieldOfView = camera.fieldOfView-(Time.deltaTime*10); 
 				distanceFactor = 60/camera.fieldOfView;
 			}
-			else if(camera.fieldOfView != 60){
+			else{
 				camera.fieldOfView = 60; 
 				distanceFactor = 1;
 				if(motionBlur.enabled) motionBlur.enabled = false;
