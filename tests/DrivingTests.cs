@@ -7,7 +7,6 @@ public class DrivingTests
 	internal static void Ranked(int rank, bool test = false)
 	{
 		Play.Start(1, test: test);
-		Taxi.resetPos[3] = new Vector3(735.7f, 21.1f, 1066.2f);
 		PlayerPrefs.SetInt("rank", rank);
 		Play.Find<GameStorage>().LoadUser();
 		Play.Do("click PLAY", "frames 300", "key return", "frames 20");

@@ -161,7 +161,7 @@ public class EffectsTests
 	public void DataDumpDebugGuiAndFpsCounter()
 	{
 		DrivingTests.Ranked(1);
-		Play.Do("frames 10");
+		Play.Do("frames 40");
 		Assert.Equal("50", GameObject.Find("FPSCounter").guiText.text);
 		Play.Do("key d", "frames 1", "axis Vertical 1", "frames 50", "key d", "frames 1", "key p", "frames 1");
 		Assert.True(Play.Printed("Vector3(735.7, 0.0, 1066.2),\nVector3(7"));

@@ -29,6 +29,7 @@ public static class Play
 		Taxi.damage = 0;
 		Taxi.nitro = 0;
 		Taxi.perkActive = 4;
+		Taxi.resetPos[3] = new Vector3(735.7f, 21.1f, 1066.2f);
 		Taxi.gliding = Taxi.shielding = Taxi.boosting = Taxi.onWater = Taxi.floating = false;
 		DataDump.dataString1 = DataDump.dataString2 = "";
 		Scenes.debug = debug;

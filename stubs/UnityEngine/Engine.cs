@@ -179,6 +179,7 @@ namespace UnityEngine
 			Send("LateUpdate");
 			GUI.BeginFrame();
 			Send("OnGUI");
+			GUI.Click(null);
 			Camera.current = null;
 			Input.EndFrame();
 			objects.RemoveAll(g => g.destroyed);

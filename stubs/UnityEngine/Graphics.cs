@@ -293,7 +293,7 @@ namespace UnityEngine
 		static string click;
 		internal static float rotation;
 
-		// Host side: the next Button or Toggle drawn with this text (or style, for an empty text) is pressed
+		// Host side: in the next frame, the first Button or Toggle drawn with this text (or style, for an empty text) is pressed
 		public static void Click(string text) { click = text; }
 		internal static void Clear()
 		{
