@@ -39,7 +39,6 @@ namespace UnityEngine
 			textures = new Dictionary<string, Texture>(source.textures);
 			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public void SetTexture(string property, Texture texture) { textures[property] = texture; }
 		public Texture GetTexture(string property)
 		{
@@ -156,7 +155,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public float pitch = 1;
-		public bool loop;
 		public bool ignoreListenerVolume;
 		public bool isPlaying;
 
@@ -228,7 +226,6 @@ namespace UnityEngine
 				return states.TryGetValue(name, out s) ? s : null;
 			}
 		}
-		public bool isPlaying { get { return playing != null; } }
 		public bool IsPlaying(string name) { return playing != null && playing.name == name; }
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name)

@@ -54,14 +54,6 @@ namespace UnityEngine
 					Engine.Wake(c);
 			return (Object)map[original];
 		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Instantiate(original);
-			Transform t = copy is Component ? ((Component)copy).transform : ((GameObject)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return copy;
-		}
 		public static void Destroy(Object o)
 		{
 			if (!o)
@@ -122,7 +114,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		public Transform transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -329,7 +320,7 @@ namespace UnityEngine
 		internal float wakeTime;
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
@@ -359,8 +350,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return parentTransform ? parentTransform.root : this; } }
-		public int childCount { get { return children.Count; } }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		internal Vector3 lossyScale
 		{

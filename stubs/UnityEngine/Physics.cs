@@ -60,7 +60,6 @@ namespace UnityEngine
 	{
 		public float spring;
 		public float damper;
-		public float targetPosition;
 	}
 
 	public struct WheelFrictionCurve
@@ -89,7 +88,6 @@ namespace UnityEngine
 		public float suspensionDistance;
 		public JointSpring suspensionSpring;
 		public WheelFrictionCurve sidewaysFriction;
-		public WheelFrictionCurve forwardFriction;
 		public float rpm;
 		internal bool grounded;
 		internal RaycastHit ground;
@@ -115,7 +113,6 @@ namespace UnityEngine
 		public float drag;
 		public float angularDrag = 0.05f;
 		public bool useGravity = true;
-		public bool isKinematic;
 		public bool freezeRotation;
 		public Vector3 centerOfMass;
 		Vector3 force;
@@ -156,8 +153,6 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			if (isKinematic)
-				return;
 			velocity += force * (dt / mass);
 			if (useGravity)
 				velocity += Physics.gravity * dt;
