@@ -185,7 +185,7 @@ public class DudeControl : MonoBehaviour
 	public virtual void  dudeCheer()
 	{
 		playAnim("cheer");
-		int index = UnityEngine.Random.Range(0, cheers.Length - 1);
+		int index = UnityEngine.Random.Range(0, cheers.Length);
 		audio.clip = cheers[index];
 		audio.Play();
 	}

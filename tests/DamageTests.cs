@@ -41,6 +41,9 @@ public class DamageTests
 		Assert.True(Taxi.height > 1.5f);
 		Play.Do("frames 300");
 		Assert.True(Play.Printed("sound cheers["));
+		for (int i = 0; i < 20; i++)
+			Play.Find<GameControl>().dudesCheer();
+		Assert.True(Play.Printed("sound cheers[2]"));
 		Assert.Contains(GUI.Drawn, r => r.style == "Text16Red" && r.text.StartsWith("$") && r.position.y > 230 && r.position.y < 411 && int.Parse(r.text.Substring(1)) > 30);
 	}
 

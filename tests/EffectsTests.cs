@@ -171,6 +171,9 @@ public class EffectsTests
 		Assert.StartsWith("*** Static ***\nPath: ", debug.text);
 		Play.Do("key =", "frames 1");
 		Assert.Equal("", debug.text);
+		// paused frames are not counted
+		Play.Do("key return", "frames 26");
+		Assert.InRange(int.Parse(GameObject.Find("FPSCounter").guiText.text), 45, 50);
 	}
 
 	[Fact]

@@ -76,6 +76,13 @@ public class MenuTests
 		Play.Do("click STATISTICS", "frames 2");
 		Assert.Equal(0, GUI.Drawn.Count(r => r.text == "areaClosed"));
 		Assert.Equal(new float[] { 50, 50, 50, 50, 50 }, GUI.Drawn.Where(r => r.text == "barRed").Select(r => r.position.width));
+		// above it the perks stay full and X still closes
+		Prefs("rank=13\n");
+		Play.Start(1, data: Engine.DataPath);
+		Play.Do("click STATISTICS", "frames 2");
+		Assert.Equal(5, GUI.Drawn.Count(r => r.text == "barRed"));
+		Play.Do("click BtnX", "frames 2");
+		Assert.True(Play.Shows("PLAY"));
 	}
 
 	[Fact]

@@ -71,6 +71,7 @@ public class PerkTests
 		int damage = Taxi.damage;
 		Assert.Equal(12, damage);
 		Play.Do("goto Health", "frames 2");
+		Assert.Equal(Taxi.drag, Cab().rigidbody.drag);
 		Assert.True(Play.Shows("overlayImages[3]") && Play.Shows("$" + damage * 6));
 		Assert.Equal(0, Taxi.damage);
 		Assert.Equal(100 - damage * 6, GameControl.cash);
@@ -125,5 +126,9 @@ public class PerkTests
 		Play.Do("goto SeaCol", "frames 2");
 		Assert.True(Taxi.onWater && Taxi.floating && taxi.hoverFroth.emit);
 		Assert.True(taxi.perks[0].animation.IsPlaying("HovercraftOpen"));
+		// above rank 12 the perks keep rank 12's powers
+		Game("rank=13\ncash=50000\n");
+		Play.Do("goto Nitro", "frames 2");
+		Assert.Equal(100, Taxi.nitro);
 	}
 }

@@ -22,6 +22,8 @@ public class FPSCounter : MonoBehaviour
 	
 	public virtual void  Update()
 	{
+		if ( Time.deltaTime == 0)
+			return;
 		timeleft -= Time.deltaTime;
 		accum += Time.timeScale/Time.deltaTime;
 		frames++;

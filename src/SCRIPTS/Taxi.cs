@@ -690,6 +690,7 @@ public class Taxi : MonoBehaviour
 				damage = Mathf.Clamp(damage, 0, 100);
 				rigidbody.drag = drag*20;
 			}
+			else rigidbody.drag = drag;
 		}
 	}
 	
@@ -787,9 +788,9 @@ public class Taxi : MonoBehaviour
 	
 	public IEnumerator fadeFX(AudioSource fx, float length) {
 	    float startVolume = fx.volume;
-	    float timer = fx.volume;
+	    float timer = 1.0f;
 	    while (timer >= 0) {
-	        fx.volume = Mathf.Lerp(startVolume, 0.0f, timer);
+	        fx.volume = Mathf.Lerp(0.0f, startVolume, timer);
 	        timer -= Time.deltaTime * (1/length);
 
 	        yield return null;

@@ -192,7 +192,7 @@ public class GameControl : MonoBehaviour
 			main.fadeIn(2);
 		}
 		Invoke("newGame", 1f);
-		perkPowers = (Array)RuntimeServices.Coerce(GameData.rankPerks[this.rank], typeof(Array));
+		perkPowers = (Array)RuntimeServices.Coerce(GameData.rankPerks[Mathf.Min(this.rank, 12)], typeof(Array));
 		if (this._DEBUG)
 		{
 			this.rank = 12;

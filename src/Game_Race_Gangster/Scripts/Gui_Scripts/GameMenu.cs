@@ -60,7 +60,7 @@ public class GameMenu : MonoBehaviour {
 			if(GameStorage.rank<12){
 				for(i=GameStorage.rank;i<12;i++)GUIClass.DrawImage((Vector2)areaPos[i],0,areaClosed);
 			}
-			int[] perks = (int[])rankPerks[GameStorage.rank];
+			int[] perks = (int[])rankPerks[Mathf.Min(GameStorage.rank, 12)];
 			for(i=0;i<perks.Length;i++)if(perks[i]>0)GUIClass.DrawProgressBar((Vector2)perkPos[i],0,perks[i],50,13,barRed);			
 			if(GUIClass.DrawButton(new Vector2(538,4),0,49,43,"","BtnX"))ClearOverlay();
 		}
