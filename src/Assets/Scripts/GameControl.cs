@@ -103,24 +103,23 @@ public class GameControl : MonoBehaviour
 			dudes.Push(dudeControl);
 			drops.Push(dropOff);
 		}
-		GameObject[] array = GameObject.FindGameObjectsWithTag("PowerUp");
-		GameObject[] array2 = array;
-		for (int j = 0; j < array2.Length; j++)
+		GameObject[] tagged = GameObject.FindGameObjectsWithTag("PowerUp");
+		for (int j = 0; j < tagged.Length; j++)
 		{
-			GameObject original = array2[j];
+			GameObject original = tagged[j];
 			for (int k = 2; k <= 4; k++)
 			{
 				UnityEngine.Object.Instantiate(original);
 			}
 		}
-		array = GameObject.FindGameObjectsWithTag("Drink");
+		tagged = GameObject.FindGameObjectsWithTag("Drink");
 		drinkList = new Array();
 		drink = 0;
-		object obj = null;
-		object item = null;
+		object collected = null;
+		object drinkObject = null;
 		for (int l = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", l, RuntimeServices.GetProperty(drinkData, "length"))); l++)
 		{
-			obj = UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[]
+			collected = UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[]
 			{
 				RuntimeServices.Invoke(drinkData, "Substring", new object[]
 				{
@@ -128,39 +127,39 @@ public class GameControl : MonoBehaviour
 					1
 				})
 			}, typeof(MonoBehaviour));
-			if (RuntimeServices.EqualityOperator(obj, 0))
+			if (RuntimeServices.EqualityOperator(collected, 0))
 			{
 				if (drinkList.length == 0)
 				{
-					item = array[0];
+					drinkObject = tagged[0];
 				}
 				else
 				{
-					item = UnityEngine.Object.Instantiate(array[0]);
+					drinkObject = UnityEngine.Object.Instantiate(tagged[0]);
 				}
-				object obj2 = GameData.drinkPos[l];
-				object value = RuntimeServices.GetProperty(item, "transform");
-				RuntimeServices.SetProperty(value, "position", obj2);
+				object newValue = GameData.drinkPos[l];
+				object drinkTransform = RuntimeServices.GetProperty(drinkObject, "transform");
+				RuntimeServices.SetProperty(drinkTransform, "position", newValue);
 				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
 				{
-					new UnityRuntimeServices.MemberValueTypeChange(item, "transform", value)
+					new UnityRuntimeServices.MemberValueTypeChange(drinkObject, "transform", drinkTransform)
 				});
-				obj2 = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(RuntimeServices.GetProperty(RuntimeServices.GetProperty(item, "transform"), "position"), "y"), 0.6f);
-				value = RuntimeServices.GetProperty(item, "transform");
-				object value2 = RuntimeServices.GetProperty(value, "position");
-				RuntimeServices.SetProperty(value2, "y", obj2);
+				newValue = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(RuntimeServices.GetProperty(RuntimeServices.GetProperty(drinkObject, "transform"), "position"), "y"), 0.6f);
+				drinkTransform = RuntimeServices.GetProperty(drinkObject, "transform");
+				object drinkPosition = RuntimeServices.GetProperty(drinkTransform, "position");
+				RuntimeServices.SetProperty(drinkPosition, "y", newValue);
 				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
 				{
-					new UnityRuntimeServices.MemberValueTypeChange(value, "position", value2),
-					new UnityRuntimeServices.MemberValueTypeChange(item, "transform", value)
+					new UnityRuntimeServices.MemberValueTypeChange(drinkTransform, "position", drinkPosition),
+					new UnityRuntimeServices.MemberValueTypeChange(drinkObject, "transform", drinkTransform)
 				});
-				RuntimeServices.SetProperty(item, "name", RuntimeServices.op_Addition("Drink", l));
+				RuntimeServices.SetProperty(drinkObject, "name", RuntimeServices.op_Addition("Drink", l));
 			}
 			else
 			{
 				drink++;
 			}
-			drinkList.Push(obj);
+			drinkList.Push(collected);
 		}
 		if (_DEBUG)
 		{
@@ -196,64 +195,65 @@ public class GameControl : MonoBehaviour
 		if (this._DEBUG)
 		{
 			this.rank = 12;
-			Array array = new Array(new object[]
+			Array positionLists = new Array(new object[]
 			{
 				GameData.dudePos,
 				GameData.dropPos,
 				GameData.drinkPos
 			});
-			Array obj2 = new Array(new object[]
+			Array colors = new Array(new object[]
 			{
 				Color.green,
 				Color.red,
 				Color.blue
 			});
-			object item;
-			object item2;
-			object item3;
-			object slice;
-			object value;
-			object value2;
+			object sphere;
+			object color;
+			object sphereRenderer;
+			object material;
+			object scale;
+			object position;
+			object sphereTransform;
 			for (int i = 0; i <= 2; i++)
 			{
-				object obj3 = array[i];
-				for (int j = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", j, RuntimeServices.GetProperty(obj3, "length"))); j++)
+				object positions = positionLists[i];
+				for (int j = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", j, RuntimeServices.GetProperty(positions, "length"))); j++)
 				{
-					if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetTypeOf(RuntimeServices.GetSlice(obj3, string.Empty, new object[]
+					if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetTypeOf(RuntimeServices.GetSlice(positions, string.Empty, new object[]
 					{
 						j
 					})), typeof(Vector3)))
 					{
-						item = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-						UnityEngine.Object.DestroyImmediate((UnityEngine.Object)RuntimeServices.Coerce(RuntimeServices.Invoke(item, "GetComponent", new object[]
+						sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+						UnityEngine.Object.DestroyImmediate((UnityEngine.Object)RuntimeServices.Coerce(RuntimeServices.Invoke(sphere, "GetComponent", new object[]
 						{
 							typeof(Collider)
 						}), typeof(UnityEngine.Object)));
-						item2 = obj2[i];
-						item3 = RuntimeServices.GetProperty(item, "renderer");
-						slice = RuntimeServices.GetProperty(item3, "material");
-						RuntimeServices.SetProperty(slice, "color", item2);
+						color = colors[i];
+						sphereRenderer = RuntimeServices.GetProperty(sphere, "renderer");
+						material = RuntimeServices.GetProperty(sphereRenderer, "material");
+						RuntimeServices.SetProperty(material, "color", color);
 						UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
 						{
-							new UnityRuntimeServices.MemberValueTypeChange(item3, "material", slice),
-							new UnityRuntimeServices.MemberValueTypeChange(item, "renderer", item3)
+							new UnityRuntimeServices.MemberValueTypeChange(sphereRenderer, "material", material),
+							new UnityRuntimeServices.MemberValueTypeChange(sphere, "renderer", sphereRenderer)
 						});
-						value = RuntimeServices.GetSlice(obj3, string.Empty, new object[]
+						position = RuntimeServices.GetSlice(positions, string.Empty, new object[]
 						{
 							j
 						});
-						value2 = RuntimeServices.GetProperty(item, "transform");
-						RuntimeServices.SetProperty(value2, "position", value);
+						sphereTransform = RuntimeServices.GetProperty(sphere, "transform");
+						RuntimeServices.SetProperty(sphereTransform, "position", position);
 						UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
 						{
-							new UnityRuntimeServices.MemberValueTypeChange(item, "transform", value2)
+							new UnityRuntimeServices.MemberValueTypeChange(sphere, "transform", sphereTransform)
 						});
-						slice = RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.GetProperty(RuntimeServices.GetProperty(item, "transform"), "localScale"), 3);
-						value2 = RuntimeServices.GetProperty(item, "transform");
-						RuntimeServices.SetProperty(value2, "localScale", slice);
+						scale = RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.GetProperty(RuntimeServices.GetProperty(sphere, "transform"), "localScale"), 3);
+						sphereTransform = RuntimeServices.GetProperty(sphere, "transform");
+						RuntimeServices.SetProperty(sphereTransform, "localScale", scale);
 						UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
 						{
-							new UnityRuntimeServices.MemberValueTypeChange(item, "transform", value2)
+							new UnityRuntimeServices.MemberValueTypeChange(sphere, "transform", sphereTransform)
 						});
 					}
 				}
@@ -286,7 +286,7 @@ public class GameControl : MonoBehaviour
 			}
 		}
 		GameControl.potential = 0;
-		for (int i = 1; i < ((Array)GameControl.dudes).length; i++)
+		for (int i = 1; i < GameControl.dudes.length; i++)
 		{
 			if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(GameControl.dudes[i], "state"), "intaxi"))
 			{
@@ -318,7 +318,7 @@ public class GameControl : MonoBehaviour
 			this.round = 0;
 		}
 		this.dudesInCar = 0;
-		for (int i = 1; i < ((Array)GameControl.dudes).length; i++)
+		for (int i = 1; i < GameControl.dudes.length; i++)
 		{
 			UnityRuntimeServices.Invoke(GameControl.dudes[i], "reset", new object[0], typeof(MonoBehaviour));
 			UnityRuntimeServices.Invoke(this.drops[i], "die", new object[0], typeof(MonoBehaviour));
@@ -331,8 +331,8 @@ public class GameControl : MonoBehaviour
 	{
 		this.round++;
 		this.dudesCollected = 0;
-		int num = Mathf.Clamp(this.round, 1, 3);
-		Array array2 = new Array(new object[]
+		int dudeCount = Mathf.Clamp(this.round, 1, 3);
+		Array positionLists = new Array(new object[]
 		{
 			GameData.dudePos,
 			GameData.dropPos
@@ -340,59 +340,59 @@ public class GameControl : MonoBehaviour
 		GameControl.dropLocations = new Array();
 		if (this._DEBUG)
 		{
-			num = 3;
-			array2 = new Array(new object[]
+			dudeCount = 3;
+			positionLists = new Array(new object[]
 			{
 				GameData.dudePosDebug,
 				GameData.dropPosDebug
 			});
 		}
-		Vector3 a = this.taxi.transform.position;
-		int i = 0;
+		Vector3 lastPos = this.taxi.transform.position;
+		int distance = 0;
 		for (int j = 0; j <= 1; j++)
 		{
-			Array array3 = new Array();
-			object obj = array2[j];
-			for (int k = 1; k <= num; k++)
+			Array picked = new Array();
+			object positions = positionLists[j];
+			for (int k = 1; k <= dudeCount; k++)
 			{
-				Array array4 = new Array();
+				Array choices = new Array();
 				int l;
-				for (l = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", l, RuntimeServices.GetProperty(obj, "length"))); l++)
+				for (l = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", l, RuntimeServices.GetProperty(positions, "length"))); l++)
 				{
-					if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetTypeOf(RuntimeServices.GetSlice(obj, string.Empty, new object[]
+					if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetTypeOf(RuntimeServices.GetSlice(positions, string.Empty, new object[]
 					{
 						l
 					})), typeof(string)))
 					{
-						if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(obj, string.Empty, new object[]
+						if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(positions, string.Empty, new object[]
 						{
 							l
 						}), RuntimeServices.op_Addition("END ", this.rank)))
 						{
-							l = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(obj, "length"));
+							l = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(positions, "length"));
 						}
 					}
 					else
 					{
-						bool flag = true;
-						foreach (object current in array3)
+						bool free = true;
+						foreach (object current in picked)
 						{
 							if (RuntimeServices.EqualityOperator(l, current))
 							{
-								flag = false;
+								free = false;
 							}
 						}
-						if (flag)
+						if (free)
 						{
-							array4.Push(l);
+							choices.Push(l);
 						}
 					}
 				}
-				int num2 = Mathf.FloorToInt((float)UnityEngine.Random.Range(0, array4.length));
-				array3.Push(array4[num2]);
-				object position = RuntimeServices.GetSlice(obj, string.Empty, new object[]
+				int pick = Mathf.FloorToInt(UnityEngine.Random.Range(0, choices.length));
+				picked.Push(choices[pick]);
+				object position = RuntimeServices.GetSlice(positions, string.Empty, new object[]
 				{
-					array4[num2]
+					choices[pick]
 				});
 				if (j == 0)
 				{
@@ -408,19 +408,19 @@ public class GameControl : MonoBehaviour
 					{
 						position
 					}, typeof(MonoBehaviour));
-					int num3 = Mathf.RoundToInt(Vector3.Distance((Vector3)RuntimeServices.GetProperty(RuntimeServices.GetProperty(GameControl.dudes[k], "transform"), "position"), (Vector3)position));
+					int fare = Mathf.RoundToInt(Vector3.Distance((Vector3)RuntimeServices.GetProperty(RuntimeServices.GetProperty(GameControl.dudes[k], "transform"), "position"), (Vector3)position));
 					UnityRuntimeServices.Invoke(GameControl.dudes[k], "setFare", new object[]
 					{
-						num3,
+						fare,
 						position
 					}, typeof(MonoBehaviour));
 				}
-				i = (int)(i + Vector3.Distance((Vector3)position, a));
-				a = (Vector3)position;
+				distance = (int)(distance + Vector3.Distance((Vector3)position, lastPos));
+				lastPos = (Vector3)position;
 			}
 		}
-		this.timeLeft = (float)i * 0.15f - (float)this.round * 20f - (float)this.rank * 20f;
-		this.timeLeft = Mathf.Clamp(this.timeLeft, (float)(150 + num * 30), 1200f);
+		this.timeLeft = distance * 0.15f - this.round * 20f - this.rank * 20f;
+		this.timeLeft = Mathf.Clamp(this.timeLeft, 150 + dudeCount * 30, 1200f);
 		GameControl.timeActive = true;
 		this.PlaySFX("radioCollect", 1f);
 		this.hud.updateOverlay(2, 5000, true);
@@ -460,7 +460,7 @@ public class GameControl : MonoBehaviour
 		}
 		if (this.dudesInCar > 0)
 		{
-			for (int i = 1; i < ((Array)GameControl.dudes).length; i++)
+			for (int i = 1; i < GameControl.dudes.length; i++)
 			{
 				if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(GameControl.dudes[i], "state"), "intaxi"))
 				{
@@ -472,12 +472,12 @@ public class GameControl : MonoBehaviour
 			}
 			return;
 		}
-		this.timeLeft += (float)tip;
+		this.timeLeft += tip;
 	}
 
 	public void dudesCheer()
 	{
-		for (int i = 1; i < ((Array)GameControl.dudes).length; i++)
+		for (int i = 1; i < GameControl.dudes.length; i++)
 		{
 			if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(GameControl.dudes[i], "state"), "intaxi"))
 			{
@@ -565,7 +565,7 @@ public class GameControl : MonoBehaviour
 
 	public void jumpLand()
 	{
-		for (int i = 1; i < ((Array)GameControl.dudes).length; i++)
+		for (int i = 1; i < GameControl.dudes.length; i++)
 		{
 			if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(GameControl.dudes[i], "state"), "intaxi"))
 			{
@@ -618,7 +618,7 @@ public class GameControl : MonoBehaviour
 		}
 		if (!GameControl.paused)
 		{
-			AudioListener.volume = ((!RuntimeServices.EqualityOperator(GameControl.options[1], true)) ? ((float)0) : ((float)1));
+			AudioListener.volume = (!RuntimeServices.EqualityOperator(GameControl.options[1], true)) ? 0 : 1;
 		}
 		if ((RuntimeServices.ToBool(GameControl.options[2]) && QualitySettings.currentLevel != QualityLevel.Fantastic) || (!RuntimeServices.ToBool(GameControl.options[2]) && QualitySettings.currentLevel == QualityLevel.Fantastic))
 		{
@@ -636,12 +636,11 @@ public class GameControl : MonoBehaviour
 
 	public void PauseGame(bool p)
 	{
-		bool flag = true;
 		GameControl.paused = p;
 		if (GameControl.paused || RuntimeServices.ToBool(GameControl.options[1]))
 		{
 			int volume;
-			if (p.Equals(flag))
+			if (p)
 			{
 				volume = 0;
 			}
@@ -649,7 +648,7 @@ public class GameControl : MonoBehaviour
 			{
 				volume = 1;
 			}
-			AudioListener.volume = (float)volume;
+			AudioListener.volume = volume;
 		}
 	}
 
@@ -660,15 +659,15 @@ public class GameControl : MonoBehaviour
 
 	public float GetDelta()
 	{
-		float num = 0f;
+		float sum = 0f;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.deltaTimeArray);
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			num = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", num, current));
+			sum = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", sum, current));
 			UnityRuntimeServices.Update(enumerator, current);
 		}
-		return num / (float)this.deltaTimeArray.length;
+		return sum / this.deltaTimeArray.length;
 	}
 
 	public void switchCamera()
@@ -689,27 +688,27 @@ public class GameControl : MonoBehaviour
 
 	public void setOffFlare(Vector3 pos, bool cam)
 	{
-		object array = UnityEngine.Object.FindObjectsOfType(typeof(DudeFlare));
-		Transform transform = null;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
+		object flares = UnityEngine.Object.FindObjectsOfType(typeof(DudeFlare));
+		Transform flareTransform = null;
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(flares);
 		while (enumerator.MoveNext())
 		{
-			object obj = enumerator.Current;
-			if (!RuntimeServices.ToBool(RuntimeServices.GetProperty(obj, "fire")))
+			object flare = enumerator.Current;
+			if (!RuntimeServices.ToBool(RuntimeServices.GetProperty(flare, "fire")))
 			{
-				UnityRuntimeServices.Invoke(obj, "setOff", new object[]
+				UnityRuntimeServices.Invoke(flare, "setOff", new object[]
 				{
 					pos
 				}, typeof(MonoBehaviour));
-				UnityRuntimeServices.Update(enumerator, obj);
-				transform = (Transform)RuntimeServices.Coerce(RuntimeServices.GetProperty(obj, "transform"), typeof(Transform));
-				UnityRuntimeServices.Update(enumerator, obj);
+				UnityRuntimeServices.Update(enumerator, flare);
+				flareTransform = (Transform)RuntimeServices.Coerce(RuntimeServices.GetProperty(flare, "transform"), typeof(Transform));
+				UnityRuntimeServices.Update(enumerator, flare);
 				break;
 			}
 		}
 		if (cam)
 		{
-			this.dudeFlare.setup(transform);
+			this.dudeFlare.setup(flareTransform);
 			this.taxi.setControl(false);
 			this.switchCamera();
 		}
