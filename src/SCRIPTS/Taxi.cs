@@ -25,7 +25,7 @@ public class Taxi : MonoBehaviour
 	public float boostMultiplier = 1.2f;
 	public float wheelWeight = 2f;
 		
-	public Vector3 shiftCenter = new Vector3(0f,1f * -1,0f);
+	public Vector3 shiftCenter = new Vector3(0f,-1f,0f);
 	public float maxSpeed = 30f;
 	public float maxSteerAngle = 10f;
 	public float frontWheelGrip = 0.05f;
@@ -142,8 +142,6 @@ public class Taxi : MonoBehaviour
 			wheelCollider.suspensionDistance = suspensionDistance;
 			JointSpring spring = wheelCollider.suspensionSpring;
 			spring.spring = springs;
-			wheelCollider.suspensionSpring = spring;
-			spring = wheelCollider.suspensionSpring;
 			spring.damper = dampers;
 			wheelCollider.suspensionSpring = spring;
 			wheelCollider.radius = wheelRadius;
@@ -164,14 +162,8 @@ public class Taxi : MonoBehaviour
 			
 			WheelFrictionCurve wfc2 = wheelCollider.sidewaysFriction;
 			wfc2.extremumSlip = extremumSlip;
-			wheelCollider.sidewaysFriction = wfc2;
-			wfc2 = wheelCollider.sidewaysFriction;
 			wfc2.extremumValue = extremumValue;
-			wheelCollider.sidewaysFriction = wfc2;
-			wfc2 = wheelCollider.sidewaysFriction;
 			wfc2.asymptoteSlip = asymptoteSlip;
-			wheelCollider.sidewaysFriction = wfc2;
-			wfc2 = wheelCollider.sidewaysFriction;
 			wfc2.asymptoteValue = asymptoteValue;
 			wheelCollider.sidewaysFriction = wfc2;
 		}
@@ -219,8 +211,6 @@ public class Taxi : MonoBehaviour
 							lPos.y = wheels[c].startPos.y;
 							wheels[c].trans.localPosition = lPos;
 						}
-						Quaternion rotationY = Quaternion.Euler(0, transform.eulerAngles.y, 0);
-						Vector3 upVector = rotationY * Vector3.forward; upVector = Vector3.Lerp( upVector, Vector3.up, 0.5f );
 						rigidbody.freezeRotation = true;
 						int jumpForce = (1000 * 90);
 						rigidbody.AddRelativeForce( 0, jumpForce, (jumpForce*0.6f) );
@@ -288,7 +278,6 @@ public class Taxi : MonoBehaviour
 			euler.y = angles;
 			transform.eulerAngles = euler;
 			Quaternion rotationY = Quaternion.Euler(0, transform.eulerAngles.y, 0);
-			Vector3 upVector = rotationY * Vector3.forward;
 			
 			Quaternion quatIdentity = Quaternion.FromToRotation(Vector3.forward,rotationY * Vector3.forward);
 			transform.rotation = Quaternion.Lerp(transform.rotation, quatIdentity, Time.deltaTime*2);
@@ -644,7 +633,7 @@ public class Taxi : MonoBehaviour
 			if (stuckTime > 1)
 			{
 				stuck = true;
-				rigidbody.centerOfMass = rigidbody.centerOfMass + new Vector3(0,0.02f * -1,0);
+				rigidbody.centerOfMass = rigidbody.centerOfMass + new Vector3(0,-0.02f,0);
 			}
 		}
 		else if (speed > 3)
@@ -725,7 +714,6 @@ public class Taxi : MonoBehaviour
 		{
 			jumpRot = transform.eulerAngles;
 			jumpAngleStates = new Array(false,false,false);
-			bool jumpState = false;
 			jumpScore = 0;
 			jumpDamage = damage;
 			jumping = true;

@@ -5,13 +5,11 @@ using UnityEngine;
 public class GameData : MonoBehaviour
 {
 
-	public GameData() {}
-
 	public static UnityScript.Lang.Array dudeOffset = new UnityScript.Lang.Array( new System.Object[]{
         new int[]{ 
        		0,0,0,0
 		}, new float[]{
-            .95f * -1f,
+            -.95f,
 			0,
 			.2f,
 			180
@@ -24,7 +22,7 @@ public class GameData : MonoBehaviour
         }
         , new float[]{
             -1,
-            .1f * -1f,
+            -.1f,
             .2f,
             -90
         }
@@ -575,10 +573,10 @@ public class GameData : MonoBehaviour
 
 	});
 
-    public static UnityScript.Lang.Array drinkPos = new UnityScript.Lang.Array(new System.Object[]{new Vector3(1313.6f, 53.5f, 1093.7f), new Vector3(1870.8f, 75, 1129.1f), new Vector3(1832.4f, 66.2f, 865), new Vector3(609.5f, 23.3f, 667.8f), new Vector3(160.8f, 42.5f, 496), new Vector3(91.1f, 43.5f, 336.5f), new Vector3(265, 38.7f, 411.5f), new Vector3(910.7f, 28, 567.3f), new Vector3(1071.8f, 100.8f, 701.6f), new Vector3(112.5f, 57, 788.3f), new Vector3(237.7f, 29.5f, 1764.1f), new Vector3(757.2f, 21.2f, 1347.4f), new Vector3(314.3f, 88.5f, 1032.8f), new Vector3( 36.6f * -1, 146.6f, 34.8f), new Vector3(770.1f, 41.2f, 49.2f), new Vector3(1201.4f, 87.4f, 90.7f), new Vector3(1678.3f, 28.9f, 431.9f), new Vector3(1527.7f, 24.8f, 1028.6f), new Vector3(1844.6f, 33, 1681.5f), new Vector3(332.5f, 73.3f, 1364.8f), new Vector3(610.8f, 26.9f, 1159.6f), new Vector3(707.1f, 21.5f, 1066.5f), new Vector3(1099.8f, 14.7f, 1304.3f), "END"});
+    public static UnityScript.Lang.Array drinkPos = new UnityScript.Lang.Array(new System.Object[]{new Vector3(1313.6f, 53.5f, 1093.7f), new Vector3(1870.8f, 75, 1129.1f), new Vector3(1832.4f, 66.2f, 865), new Vector3(609.5f, 23.3f, 667.8f), new Vector3(160.8f, 42.5f, 496), new Vector3(91.1f, 43.5f, 336.5f), new Vector3(265, 38.7f, 411.5f), new Vector3(910.7f, 28, 567.3f), new Vector3(1071.8f, 100.8f, 701.6f), new Vector3(112.5f, 57, 788.3f), new Vector3(237.7f, 29.5f, 1764.1f), new Vector3(757.2f, 21.2f, 1347.4f), new Vector3(314.3f, 88.5f, 1032.8f), new Vector3( -36.6f, 146.6f, 34.8f), new Vector3(770.1f, 41.2f, 49.2f), new Vector3(1201.4f, 87.4f, 90.7f), new Vector3(1678.3f, 28.9f, 431.9f), new Vector3(1527.7f, 24.8f, 1028.6f), new Vector3(1844.6f, 33, 1681.5f), new Vector3(332.5f, 73.3f, 1364.8f), new Vector3(610.8f, 26.9f, 1159.6f), new Vector3(707.1f, 21.5f, 1066.5f), new Vector3(1099.8f, 14.7f, 1304.3f), "END"});
 
 	public void Main() 
 	{
-        for (int a = 2; a <= 99; a = checked(a + 1)) rankLevels.Push((object)checked((a - 1) * 4000));
+        for (int rank = 2; rank <= 99; rank++) rankLevels.Push((rank - 1) * 4000);
 	}
 }
