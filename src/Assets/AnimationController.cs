@@ -55,9 +55,8 @@ public class AnimationController : MonoBehaviour {
 				if(transform.parent == taxi){
 					transform.parent = null;
 					transform.position = new Vector3(0.6f, 0, -1);
-					int temp2 = 90;
 					Vector3 angles = transform.eulerAngles;
-					angles.y = temp2;
+					angles.y = 90;
 					transform.eulerAngles = angles;
 				}
 			}

@@ -86,11 +86,11 @@ public class CarCamera01 : MonoBehaviour {
 			else wantedRotationX = Quaternion.LookRotation(target.rigidbody.velocity).eulerAngles.x;
 			if(wantedRotationX > 90) wantedRotationX -= 360;
 			
-			float temp = wantedRotationX * 0.05f;
+			float wantedHeightExtra = wantedRotationX * 0.05f;
 			
 			currentRotationAngle = transform.eulerAngles.y;
 			
-			heightExtra = Mathf.Lerp(heightExtra, temp ,heightDamping * Time.deltaTime);
+			heightExtra = Mathf.Lerp(heightExtra, wantedHeightExtra ,heightDamping * Time.deltaTime);
 		
 			wantedHeight = height[mode] + heightExtra; 
 		

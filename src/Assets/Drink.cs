@@ -17,9 +17,8 @@ public class Drink : MonoBehaviour {
 	}
 	
 	public void Update (){
-		float temp = transform.eulerAngles.y + (Time.deltaTime * 40);
 		Vector3 angles = transform.eulerAngles;
-		angles.y = temp;
+		angles.y += Time.deltaTime * 40;
 		transform.eulerAngles = angles;
 	}
 	

@@ -31,8 +31,7 @@ public class DropOff : MonoBehaviour {
 	}
 	
 	public void Start (){
-		GameObject go = this.gameObject;
-		pe = go.GetComponentInChildren (typeof(ParticleEmitter)) as ParticleEmitter;
+		pe = gameObject.GetComponentInChildren (typeof(ParticleEmitter)) as ParticleEmitter;
 		pe.emit = false;
 	}
 	public void initiliaze(int i){

@@ -601,7 +601,7 @@ public class GameHUD : UnityEngine.MonoBehaviour
 						max = 1;
 					}
 					angle = 0;
-					UnityEngine.Texture2D mark = default(UnityEngine.Texture2D);
+					UnityEngine.Texture2D mark = null;
 					if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(pos, "x"), 0) || RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(pos, "x"), 1) || RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(pos, "y"), 0) || RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(pos, "y"), 1))
 					{
 						if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(d, "state"), "waiting"))

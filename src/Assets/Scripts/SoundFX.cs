@@ -9,9 +9,6 @@ public class SoundFX : MonoBehaviour {
   public AudioClip radioCollect;
   public AudioClip radioDrop;
   
-  public SoundFX() {
-  }
-  
   public void Start() {
     audio.ignoreListenerVolume = true;
   }
@@ -25,6 +22,6 @@ public class SoundFX : MonoBehaviour {
     if (fx == "radioDrop") clip = radioDrop;
     if (fx == "pickupDude") clip = pickupDude;
     audio.volume = vol;
-    audio.PlayOneShot((AudioClip)clip);
+    audio.PlayOneShot(clip);
   }
 }

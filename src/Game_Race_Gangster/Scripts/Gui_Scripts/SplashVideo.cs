@@ -41,13 +41,11 @@ public class GameSplashVideo : MonoBehaviour {
 			  if(fade==0)return; 
 			  Color col = GUI.color;
   			  col.a = fade;
-              Color newColor = col;
-              GUI.color = newColor;
+              GUI.color = col;
               GUI.Label (new Rect(0,0,fg.width,fg.height),fg);
               col = GUI.color;
   			  col.a = 1;
-              newColor = col;
-              GUI.color = newColor;               
+              GUI.color = col;               
    		}
    		public bool IsSplashFinished(){
    			return splashFinished;

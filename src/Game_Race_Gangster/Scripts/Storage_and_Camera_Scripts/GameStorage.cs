@@ -89,8 +89,7 @@ public class GameStorage : MonoBehaviour {
 			alpha = Mathf.Clamp01 (alpha);  
 			Color col = GUI.color;
   			col.a = alpha;
-              Color newColor = col;
-              GUI.color = newColor;
+              GUI.color = col;
 			GUI.depth = drawDepth; 
 			GUI.DrawTexture ( new Rect(0,0,Screen.width,Screen.height), fadeOutTexture );
 		}

@@ -11,7 +11,6 @@ public class LODCombined : MonoBehaviour {
 			meshes = new Array();
 			state = true;
 			Component[] componentsInChildren = GetComponentsInChildren(typeof(MeshRenderer));
-			meshes= new Array();
 			foreach (MeshRenderer child in componentsInChildren){
 				if (child.gameObject.name == "Combined mesh"){
 	  				meshes.Push(child);
