@@ -129,7 +129,7 @@ public static class Scenes
 		dude.AddComponent<AnimationControllerGUI>();
 	}
 
-	static void Game()
+	public static void Game()
 	{
 		// the map: ground on layer Environment (8), its top at y 0, under every GameData position (Drink13 is at x -36.6), water and lava just above it
 		GameObject ground = Obj("Ground", new Vector3(1000, -5, 1000));

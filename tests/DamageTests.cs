@@ -29,7 +29,9 @@ public class DamageTests
 		int tip = Mathf.RoundToInt(Mathf.Clamp((score - landing) * 0.5f, 0, 30));
 		Assert.True(Play.Shows("+" + tip + "s"));
 		float time = game.timeLeft;
-		Play.Do("frames 150");
+		Play.Frames(100, Play.Find<GameHUD>().OnGUI);
+		Assert.Equal(time - 2, game.timeLeft, 1);
+		Play.Do("frames 50");
 		Assert.Equal(time - 3 + tip, game.timeLeft, 1);
 	}
 
@@ -63,6 +65,7 @@ public class DamageTests
 		Play.Do("frames 110");
 		Assert.Equal(0, Taxi.damage);
 		Assert.Equal(1066.2f, Play.Find<Taxi>().transform.position.z, 1);
+		Assert.Equal(21.1f, ((Vector3)Taxi.resetPos[3]).y);
 	}
 
 	[Fact]

@@ -23,7 +23,8 @@ public class MenuTests
 	{
 		Play.Start(1);
 		GameStorage storage = Play.Find<GameStorage>();
-		Play.Do("click PLAY", "frames 25");
+		Play.Do("click PLAY");
+		Play.Frames(25, storage.OnGUI);
 		Assert.InRange(Fade(), 0.6f, 0.8f);
 		Assert.Equal(1, Application.loadedLevel);
 		Play.Do("frames 27");
@@ -161,5 +162,11 @@ public class MenuTests
 		Play.Start(1, data: Engine.DataPath);
 		Play.Do("click PLAY", "frames 60");
 		Assert.True(Play.Printed("Ogg vorbis download failed"));
+		// a game scene without the music object
+		Play.Start(1, data: Engine.DataPath);
+		Engine.AddScene(2, () => { Scenes.Game(); Object.Destroy(GameObject.Find("Music")); });
+		Play.Do("click PLAY", "frames 300");
+		Assert.False(Play.Printed("Exception"));
+		Assert.True(Play.Shows("overlayImages[2]"));
 	}
 }

@@ -29,7 +29,6 @@ public static class Play
 		Taxi.damage = 0;
 		Taxi.nitro = 0;
 		Taxi.perkActive = 4;
-		Taxi.resetPos[3] = new Vector3(735.7f, 21.1f, 1066.2f);
 		Taxi.gliding = Taxi.shielding = Taxi.boosting = Taxi.onWater = Taxi.floating = false;
 		DataDump.dataString1 = DataDump.dataString2 = "";
 		Scenes.debug = debug;
@@ -50,6 +49,18 @@ public static class Play
 	{
 		foreach (string c in commands)
 			Program.Run(c);
+	}
+
+	// N frames, each with the layout event that Unity sends to OnGUI before the repaint
+	public static void Frames(int n, Action onGUI)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			Event.current = new Event { type = EventType.Layout };
+			Camera.current = Camera.main;
+			onGUI();
+			Do("frames 1");
+		}
 	}
 
 	public static bool Shows(string text)

@@ -7,9 +7,9 @@ public class SplashTests
 	public void SplashCrossFadesImagesThenLoadsTheMenu()
 	{
 		Play.Start(0);
+		Play.Frames(150, Play.Find<GameSplash>().OnGUI);
+		Assert.True(Play.Shows("splashImages[0]") && !Play.Shows("splashImages[1]"));
 		Play.Do("frames 100");
-		Assert.True(Play.Shows("splashImages[0]"));
-		Play.Do("frames 150");
 		Assert.Contains(GUI.Drawn, r => r.text == "splashImages[1]" && r.alpha < 1);
 		Play.Do("frames 300");
 		Assert.True(Play.Shows("splashImages[2]"));
@@ -24,7 +24,7 @@ public class SplashTests
 	public void VideoIntroShowsImagesByTheirDurationsThenSkipLoadsTheMenu()
 	{
 		Play.Start(3);
-		Play.Do("frames 140");
+		Play.Frames(140, Play.Find<GameSplashVideo>().OnGUI);
 		Assert.True(Play.Shows("splashImages[0]") && !Play.Shows("splashImages[1]"));
 		Play.Do("frames 20");
 		Assert.Contains(GUI.Drawn, r => r.text == "splashImages[1]" && r.alpha < 1);

@@ -115,15 +115,18 @@ public class GameHUD : UnityEngine.MonoBehaviour
 		if (!RuntimeServices.EqualityOperator(jumpMove[0], ""))
 		{
 			this.GUIClass.DrawText(new UnityEngine.Vector2(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", 290, jumpMove[2])), RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", 230, jumpMove[3]))), 0, 100, 100, ((string)(RuntimeServices.Coerce(jumpMove[0], typeof(string)))), ((string)(RuntimeServices.Coerce(jumpMove[1], typeof(string)))));
-			if (RuntimeServices.EqualityOperator(jumpMove[1], "Text16Red"))
+			if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint)
 			{
-				jumpMove[2] = RuntimeServices.InvokeBinaryOperator("op_Addition", jumpMove[2], UnityEngine.Time.deltaTime * 3 * jumpMoveSpeed);
+				if (RuntimeServices.EqualityOperator(jumpMove[1], "Text16Red"))
+				{
+					jumpMove[2] = RuntimeServices.InvokeBinaryOperator("op_Addition", jumpMove[2], UnityEngine.Time.deltaTime * 3 * jumpMoveSpeed);
+				}
+				else
+				{
+					jumpMove[2] = RuntimeServices.InvokeBinaryOperator("op_Subtraction", jumpMove[2], UnityEngine.Time.deltaTime * 1.2f * jumpMoveSpeed);
+				}
+				jumpMove[3] = RuntimeServices.InvokeBinaryOperator("op_Addition", jumpMove[3], UnityEngine.Time.deltaTime * 4 * jumpMoveSpeed);
 			}
-			else
-			{
-				jumpMove[2] = RuntimeServices.InvokeBinaryOperator("op_Subtraction", jumpMove[2], UnityEngine.Time.deltaTime * 1.2f * jumpMoveSpeed);
-			}
-			jumpMove[3] = RuntimeServices.InvokeBinaryOperator("op_Addition", jumpMove[3], UnityEngine.Time.deltaTime * 4 * jumpMoveSpeed);
 			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", jumpMove[3], 170)))
 			{
 				game.addTip(tipValue);

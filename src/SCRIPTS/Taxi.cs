@@ -508,7 +508,6 @@ public class Taxi : MonoBehaviour
 		int c = 3;
 		Vector3 pos = (Vector3)resetPos[c];
 		pos.y+=0.2f;
-		resetPos[c] = pos;
 		transform.position = pos;
 		transform.eulerAngles = (Vector3)resetRot[c];
 		rigidbody.velocity = Vector3.zero;

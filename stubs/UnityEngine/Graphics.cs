@@ -300,6 +300,7 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			Drawn = new List<GUIRecord>();
+			Event.current = new Event { type = EventType.Repaint };
 			Camera.current = Camera.Showing();
 		}
 		// As at the start of each OnGUI call
@@ -337,6 +338,14 @@ namespace UnityEngine
 			return Clicked(text, style) ? !value : value;
 		}
 	}
+
+	// The GUI event that OnGUI is called for: the stand-in calls it once a frame, to repaint
+	public class Event
+	{
+		public static Event current;
+		public EventType type;
+	}
+	public enum EventType { Repaint, Layout }
 
 	public static class GUIUtility
 	{

@@ -608,11 +608,11 @@ public class GameControl : MonoBehaviour
 
 	public void SetOptions()
 	{
-		if (RuntimeServices.ToBool(GameControl.options[0]) && this.music.GetVolume() == 0f)
+		if (this.music && RuntimeServices.ToBool(GameControl.options[0]) && this.music.GetVolume() == 0f)
 		{
 			this.music.SetVolume(1);
 		}
-		else if (!RuntimeServices.ToBool(GameControl.options[0]) && this.music.GetVolume() > 0)
+		else if (this.music && !RuntimeServices.ToBool(GameControl.options[0]) && this.music.GetVolume() > 0)
 		{
 			this.music.SetVolume(0);
 		}

@@ -18,7 +18,7 @@ public class GameSplash : MonoBehaviour {
 			GUI.skin = guiSkin;			
 			if(splashIndex>splashStart && splashTime<1)CrossFadeImages(splashImages[splashIndex-1],splashImages[splashIndex],splashTime);
 			else if(splashIndex==splashStart || splashTime>=1)GUI.Label (new Rect(0,0,splashImages[splashIndex].width,splashImages[splashIndex].height),splashImages[splashIndex]);
-			splashTime+=Time.deltaTime;
+			if(Event.current.type==EventType.Repaint)splashTime+=Time.deltaTime;
 			if(splashTime>=4){
 				if(splashIndex==splashImages.Length-1){
 					if(Application.CanStreamedLevelBeLoaded(1)) {

@@ -85,7 +85,7 @@ public class GameStorage : MonoBehaviour {
 		}
 		
 		public void OnGUI () {
-			alpha += fadeDir * fadeSpeed * Time.deltaTime;  
+			if(Event.current.type==EventType.Repaint)alpha += fadeDir * fadeSpeed * Time.deltaTime;  
 			alpha = Mathf.Clamp01 (alpha);  
 			Color col = GUI.color;
   			col.a = alpha;

@@ -20,7 +20,7 @@ public class LOD : MonoBehaviour {
 		}
 		public void UpdateLOD(){
 			float distance;
-			for(int i=0;i<gos.length;i++)if(meshes[i]!=null){
+			for(int i=0;i<gos.length;i++)if((Renderer)meshes[i]!=null){
 				Renderer mesh = (Renderer)meshes[i];
 				distance = Vector3.Distance ( Camera.main.transform.position ,  (Vector3)pos[i]);
 				if(distance > cullDistance && mesh.enabled)mesh.enabled = false;
